@@ -1,0 +1,24 @@
+using System;
+
+namespace TVClockDesigner
+{
+	/// <summary>
+	/// eShowNone is 0, so HasFlag(eShowNone) is always true; eShowAll &amp; eShowMask gives 7.
+	/// </summary>
+	[Flags]
+	internal enum DigitalShowFormat
+	{
+		eShowAll = 0x7fffffff,
+		eShowNone = 0,
+		eShowHours = 1,
+		eShowMinutes = 2,
+		eShowSeconds = 4,
+		eShowMask = 7
+	}
+
+	internal enum DigitalClockFormat
+	{
+		e12Hour,
+		e24Hour
+	}
+}
