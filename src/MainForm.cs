@@ -10,7 +10,7 @@ using System.Globalization;
 using System.ComponentModel;
 using BeltaDex;
 using Microsoft.Win32;
-using PrivaDor.DirectSound;
+using SoftLab.DirectSound;
 
 
 #endregion
@@ -391,8 +391,11 @@ namespace TVClockDesigner
       {
         Process process = new Process();
         process.StartInfo.FileName = Process.GetCurrentProcess().MainModule.FileName;
+        // Under Mono the process is the runtime, which is handed the program's path first.
+        if (Type.GetType("Mono.Runtime") != null)
+          process.StartInfo.Arguments = "\"" + System.Reflection.Assembly.GetEntryAssembly().Location + "\" ";
         if (!string.IsNullOrEmpty(_projectFile))
-          process.StartInfo.Arguments = "\"" + _projectFile + "\"";
+          process.StartInfo.Arguments += "\"" + _projectFile + "\"";
         process.Start();
       }
     }
@@ -402,6 +405,7 @@ namespace TVClockDesigner
     private void InitializeWindows()
     {
       _dockPanel = new DockPanel();
+      _dockPanel.Theme = new PlainDockTheme();
       _dockPanel.Dock = DockStyle.Fill;
       _dockPanel.DocumentStyle = DocumentStyle.DockingWindow;
       _mainPanel.Controls.Add(_dockPanel);
@@ -480,7 +484,8 @@ namespace TVClockDesigner
         return true;
       //Если проект был изменён, то задаём вопрос сохранением его
 
-      DialogResult result = System.Windows.Forms.MessageBox.Show(this, Resources.Messages.SaveProject,
+      DialogResult result = System.Windows.Forms.MessageBox.Show(this, String.Format(Resources.Messages.SaveProject,
+                                                                 String.IsNullOrEmpty(_projectFile) ? Resources.Strings.DefaultName : Path.GetFileNameWithoutExtension(_projectFile)),
                                                                  Resources.Captions.SaveProject,
                                                                  MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
       if (result == DialogResult.Cancel)  //Cancel - никаких дальнейших действий

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using PrivaDor.DirectSound;
+using SoftLab.DirectSound;
 using TVClockDesigner.External;
 using TVClockDesigner.Resources;
 
@@ -278,7 +278,7 @@ namespace TVClockDesigner
 			finally
 			{
 				// The COM object is released on success and failure alike.
-				if (info != null)
+				if (info != null && Marshal.IsComObject(info))
 					Marshal.ReleaseComObject(info);
 			}
 		}

@@ -43,7 +43,7 @@ namespace TVClockDesigner
         public long Offset { get { return _offset; } }
         public ChunkFlags Flags { get { return _flags; } }
 
-        public static RiffChunkInfo CreateChunk(BinaryWriter writer, Fourcc id, Fourcc type)
+        public static RiffChunkInfo CreateChunk(BinaryWriter writer, Fourcc id, Fourcc type = null)
         {
             return new RiffChunkWriter(writer, id, type);
         }

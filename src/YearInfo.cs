@@ -59,7 +59,7 @@ namespace TVClockDesigner
 		{
 			get 
 			{
-				if (_format == YearFormat.FourDigit)
+				if (_format == YearFormat.FourDigits)
 					return 4 * ImagesSequence.ImageWidth;
 				return 2 * ImagesSequence.ImageWidth;
 			}
@@ -81,7 +81,7 @@ namespace TVClockDesigner
 			if (ImagesSequence.LoadedImagesCount != ImagesSequence.ImagesCount)
 				return;
 			int year = dateTime.Year;
-			int digits = _format == YearFormat.FourDigit ? 4 : 2;
+			int digits = _format == YearFormat.FourDigits ? 4 : 2;
 			// Digits are drawn right to left from the last position, e.g. 2024 as four digits puts
 			// 4 at Left+3w and 2 at Left. As two digits only 24 is drawn.
 			int x = Left + ImagesSequence.ImageWidth * (digits - 1);

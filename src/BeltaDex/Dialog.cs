@@ -21,7 +21,7 @@ namespace BeltaDex
 			{
 				// A failed creation is swallowed and leaves _aboutObj null, so Show returns false
 				// and SetAddInfo does nothing.
-				_aboutObj = Activator.CreateInstance(Type.GetTypeFromCLSID(CLSID));
+				_aboutObj = TVClockDesigner.External.ComActivator.Create(CLSID);
 			}
 			catch
 			{
@@ -107,7 +107,8 @@ namespace BeltaDex
 			{
 				if (_aboutObj != null)
 				{
-					Marshal.ReleaseComObject(_aboutObj);
+					if (Marshal.IsComObject(_aboutObj))
+						Marshal.ReleaseComObject(_aboutObj);
 					_aboutObj = null;
 				}
 				disposed = true;

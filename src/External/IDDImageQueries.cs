@@ -12,8 +12,7 @@ namespace TVClockDesigner.External
 		/// </summary>
 		public static object Create()
 		{
-			Type type = Type.GetTypeFromCLSID(ClassId);
-			return Activator.CreateInstance(type);
+			return ComActivator.Create(ClassId);
 		}
 	}
 
@@ -22,8 +21,7 @@ namespace TVClockDesigner.External
 		public static readonly Guid ClassId = new Guid("D0724EA6-BAF4-449C-B2B3-FF9DA04B3EC1");
 		public static object Create()
 		{
-			Type type = Type.GetTypeFromCLSID(ClassId);
-			return Activator.CreateInstance(type);
+			return ComActivator.Create(ClassId);
 		}
 	}
 }

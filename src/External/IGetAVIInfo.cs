@@ -116,8 +116,7 @@ namespace TVClockDesigner.External
 		public static readonly Guid ClassId = new Guid("568DF44F-DEAC-11D3-BBEE-0000B4908D28");
 		public static object Create()
 		{
-			Type type = Type.GetTypeFromCLSID(ClassId);
-			return Activator.CreateInstance(type);
+			return ComActivator.Create(ClassId);
 		}
 	}
 }

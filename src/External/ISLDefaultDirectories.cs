@@ -21,8 +21,7 @@ namespace TVClockDesigner.External
 		/// </summary>
 		public static object Create()
 		{
-			Type type = Type.GetTypeFromCLSID(ClassId);
-			return Activator.CreateInstance(type);
+			return ComActivator.Create(ClassId);
 		}
 	}	
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using PrivaDor.DirectSound;
+using SoftLab.DirectSound;
 
 namespace TVClockDesigner.External
 {
@@ -36,8 +36,7 @@ namespace TVClockDesigner.External
 		public static readonly Guid ClassId = new Guid("3F87A186-F08E-479A-A743-E94BEE0771C5");
 		public static object Create()
 		{
-			Type type = Type.GetTypeFromCLSID(ClassId);
-			return Activator.CreateInstance(type);
+			return ComActivator.Create(ClassId);
 		}
 	}
 }
