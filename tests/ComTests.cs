@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using TVClockDesigner.External;
+using Xunit;
+
+namespace TVClockDesigner.Tests
+{
+	public class ComTests
+	{
+		[Fact]
+		public void ActivationGivesTheStandInOfEachClassId()
+		{
+			Assert.IsAssignableFrom<ISLDefaultDirectories>(SLDefaultDirectories.Create());
+			Assert.IsAssignableFrom<IDDImageImportQuery>(ImageImportQuery.Create());
+			Assert.IsAssignableFrom<IDDImageExportQuery>(ImageExportQuery.Create());
+			Assert.IsAssignableFrom<IGetAVIInfo>(GetAVIInfo.Create());
+			Assert.IsAssignableFrom<BeltaDex.IShowAboutDlgDispatch>(ComActivator.Create(new Guid("92B01CAD-E832-4516-AE94-EB0BD965EDB6")));
+			Assert.Throws<COMException>(() => WriteWAV.Create());
+			Assert.Throws<COMException>(() => ComActivator.Create(Guid.NewGuid()));
+		}
+
+		[Fact]
+		public void DataAndSettingsFoldersExist()
+		{
+			Assert.True(Directory.Exists(Program.SLDataPath));
+			Assert.True(Directory.Exists(Program.SettingsPath));
+			Assert.Equal("IxtaNo", Path.GetFileName(Program.SettingsPath));
+		}
+
+		[Fact]
+		public void AboutBoxShowsTheStringsItWasGiven()
+		{
+			string shown = null;
+			EventHandler closeAboutBox = delegate
+			{
+				Form aboutBox = null;
+				foreach (Form form in Application.OpenForms)
+					if (form.Text == "About Test")
+						aboutBox = form;
+				if (aboutBox != null)
+				{
+					shown = aboutBox.Controls[0].Text;
+					aboutBox.Close();
+				}
+			};
+			Application.Idle += closeAboutBox;
+			bool result;
+			using (Form owner = new Form())
+			using (BeltaDex.Dialog dialog = new BeltaDex.Dialog())
+			{
+				owner.Show();
+				dialog.AboutDlgTitle = "About Test";
+				dialog.ProgramDescr = "Description";
+				dialog.CopyrightStr = "Copyright";
+				dialog.CopyrightCompany = "Company";
+				result = dialog.Show(owner.Handle, false);
+			}
+			Application.Idle -= closeAboutBox;
+
+			Assert.True(result);
+			Assert.Contains("Description", shown);
+			Assert.Contains("Copyright", shown);
+			Assert.Contains("Company", shown);
+		}
+	}
+}
