@@ -277,7 +277,7 @@ namespace TVClockDesigner
 			}
 			finally
 			{
-				// The COM object is released on success and failure alike.
+				// A COM object is released on success and failure alike; a stand-in is not a COM object.
 				if (info != null && Marshal.IsComObject(info))
 					Marshal.ReleaseComObject(info);
 			}
