@@ -61,6 +61,7 @@ namespace TVClockDesigner.Tests
 				Assert.Equal("Components", TestApp.Field<ComponentsForm>(form, "_componentsForm").TabText);
 				Assert.Equal(new[] { "&File", "&Edit", "&View", "&Help" }, form.MainMenuStrip.Items.Cast<ToolStripItem>().Select(i => i.Text));
 				Assert.Equal("Project - Default", form.Text);
+				Assert.False(TestApp.Field<ToolStripMenuItem>(form, "_saveMenuItem").Enabled);
 				Assert.Equal(DockStyle.Fill, TestApp.Field<Panel>(form, "_mainPanel").Dock);
 				form.Close();
 			}
