@@ -345,6 +345,7 @@ namespace TVClockDesigner
       if (!TryCloseProject())
       {
         e.Cancel = true;
+        _bRestart = false;
         return;
       }
 
