@@ -1,8 +1,10 @@
 // Stand-in for the outside about box behind BeltaDex.Dialog's class id: it keeps the strings it is
-// given by slot and shows them in a plain modal dialog owned by the given window. It shows no
-// licence state and unlocks nothing.
+// given by slot and shows them in a plain modal dialog owned by the given window. Where no program
+// name or version was given, it shows the program's own, read from the assembly it is built into
+// (the module whose handle it is handed). It shows no licence state and unlocks nothing.
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -20,6 +22,11 @@ namespace BeltaDex
 
 		public void ShowAboutDlg2(long lParentHwnd, long lModuleHandle, int lIconID, int lUserLicenseRequire, int lLocale)
 		{
+			Assembly program = typeof(AboutBoxStandIn).Assembly;
+			if (String.IsNullOrEmpty(_strings[(int)eBeltaDexInfoType.eSLAInfoProgramName]))
+				_strings[(int)eBeltaDexInfoType.eSLAInfoProgramName] = ((AssemblyProductAttribute)Attribute.GetCustomAttribute(program, typeof(AssemblyProductAttribute))).Product;
+			if (String.IsNullOrEmpty(_strings[(int)eBeltaDexInfoType.eSLAInfoVersionNum]))
+				_strings[(int)eBeltaDexInfoType.eSLAInfoVersionNum] = program.GetName().Version.ToString();
 			using (Form form = new Form())
 			{
 				Label label = new Label();
