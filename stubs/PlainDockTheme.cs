@@ -1,7 +1,7 @@
 // Stand-in for a DockPanelSuite theme package, none of which is served here: a plain theme written
-// from the library's public API, in system colours only: a tab row, a caption with its close
-// button, window splitters, an auto-hide strip and window, a drag outline that draws nothing and
-// plain indicators.
+// from the library's public API, in system colours only: a tab row (with a close mark in the
+// document row), a caption with its close button, window splitters, an auto-hide strip and window,
+// a drag outline that draws nothing and plain indicators.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -76,6 +76,12 @@ namespace TVClockDesigner
 			return TextRenderer.MeasureText(tab.Content.DockHandler.TabText, Font).Width + 16;
 		}
 
+		// Only the document row has a close mark.
+		private Rectangle closeBounds
+		{
+			get { return Appearance == DockPane.AppearanceStyle.Document ? new Rectangle(Width - Height, 0, Height, Height) : Rectangle.Empty; }
+		}
+
 		protected override Rectangle GetTabBounds(Tab tab) { return tabBounds(Tabs.IndexOf(tab)); }
 
 		protected override int HitTest(Point point)
@@ -105,6 +111,16 @@ namespace TVClockDesigner
 				e.Graphics.DrawRectangle(SystemPens.ControlDark, bounds.X, bounds.Y, bounds.Width - 1, bounds.Height - 1);
 				TextRenderer.DrawText(e.Graphics, Tabs[i].Content.DockHandler.TabText, Font, bounds, SystemColors.ControlText);
 			}
+			if (!closeBounds.IsEmpty)
+				TextRenderer.DrawText(e.Graphics, "X", Font, closeBounds, SystemColors.ControlText);
+		}
+
+		// The close mark hides the active content, or closes it when it does not hide on close.
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			base.OnMouseUp(e);
+			if (e.Button == MouseButtons.Left && closeBounds.Contains(e.Location))
+				DockPane.CloseActiveContent();
 		}
 
 		protected override void OnRefreshChanges() { Invalidate(); }
