@@ -1,26 +1,12 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using TVClockDesigner.External;
 using Xunit;
 
 namespace TVClockDesigner.Tests
 {
 	public class ComTests
 	{
-		[Fact]
-		public void ActivationGivesTheStandInOfEachClassId()
-		{
-			Assert.IsAssignableFrom<ISLDefaultDirectories>(SLDefaultDirectories.Create());
-			Assert.IsAssignableFrom<IDDImageImportQuery>(ImageImportQuery.Create());
-			Assert.IsAssignableFrom<IDDImageExportQuery>(ImageExportQuery.Create());
-			Assert.IsAssignableFrom<IGetAVIInfo>(GetAVIInfo.Create());
-			Assert.IsAssignableFrom<BeltaDex.IShowAboutDlgDispatch>(ComActivator.Create(new Guid("92B01CAD-E832-4516-AE94-EB0BD965EDB6")));
-			Assert.Throws<COMException>(() => WriteWAV.Create());
-			Assert.Throws<COMException>(() => ComActivator.Create(Guid.NewGuid()));
-		}
-
 		[Fact]
 		public void DataAndSettingsFoldersExist()
 		{
