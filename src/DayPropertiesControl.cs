@@ -215,10 +215,8 @@ namespace TVClockDesigner
                 try
                 {
                     // The "00" format pads to two digits, so 5 becomes 05 while 100 stays 100. The
-                    // extension from GetExtension includes its dot, and ChangeExtension accepts
-                    // that.
-                    string fileName = Path.ChangeExtension(baseName + i.ToString("00"),
-                        extension);
+                    // extension from GetExtension includes its dot.
+                    string fileName = baseName + i.ToString("00") + extension;
                     if (File.Exists(fileName))
                     {
                         _projectComponent.ImagesSequence.setImage(i,
@@ -239,8 +237,11 @@ namespace TVClockDesigner
                         Captions.Error, MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(null, Messages.Error + ex.Message,
+                        Captions.Error, MessageBoxButtons.OK,
+                        MessageBoxIcon.Error);
                 }
                 // A missing file, a user-facing error and any other failure all leave this row
                 // marked NotLoaded.

@@ -35,12 +35,12 @@ namespace TVClockDesigner
         public Bitmap SeparatorImage
         {
             get { return _separatorImage; }
-            // The setter takes ownership of the new bitmap and disposes the previous one, so the
-            // old instance must not be used by the caller afterwards. State, size and the modified
-            // flag are refreshed on every assignment, even when the same bitmap is set again.
+            // The setter takes ownership of the new bitmap and disposes the previous one, unless the
+            // same bitmap is set again, so the old instance must not be used by the caller
+            // afterwards. State, size and the modified flag are refreshed on every assignment.
             set
             {
-                if (_separatorImage != null) {
+                if (_separatorImage != null && _separatorImage != value) {
                     _separatorImage.Dispose();
                 }
 
@@ -57,7 +57,7 @@ namespace TVClockDesigner
             get { return _amImage; }
             set
             {
-                if (_amImage != null) {
+                if (_amImage != null && _amImage != value) {
                     _amImage.Dispose();
                 }
 
@@ -74,7 +74,7 @@ namespace TVClockDesigner
             get { return _pmImage; }
             set
             {
-                if (_pmImage != null) {
+                if (_pmImage != null && _pmImage != value) {
                     _pmImage.Dispose();
                 }
 
@@ -516,8 +516,8 @@ namespace TVClockDesigner
             }
 
             // The AM and PM chunks are expected only when the stored AM/PM size is positive.
-            // SaveFormat writes 0 x 0 when there is no AM image, so a file without them stops
-            // after the separator.
+            // SaveFormat writes 0 x 0 unless both AM and PM images exist, so a file without them
+            // stops after the separator.
             if (_ampmWidth > 0 && _ampmHeight > 0) {
                 // loading am image
                 dataSize -= 8;
@@ -577,14 +577,14 @@ namespace TVClockDesigner
             }
 
             // save the am image
-            if (_amImage != null) {
+            if (_amImage != null && _pmImage != null) {
                 using (RiffChunkInfo.CreateChunk(writer, Fourcc.AM, null)) {
                     ImageUtils.encodeWithRLE(_amImage, writer);
                 }
             }
 
             // save the pm image
-            if (_pmImage != null) {
+            if (_amImage != null && _pmImage != null) {
                 using (RiffChunkInfo.CreateChunk(writer, Fourcc.PM, null)) {
                     ImageUtils.encodeWithRLE(_pmImage, writer);
                 }
@@ -662,8 +662,9 @@ namespace TVClockDesigner
                 writer.Write(0);
             }
 
-            // The PM size is not written. Its dimensions are taken to equal AM's when loading.
-            if (_amImage != null) {
+            // The PM size is not written. Its dimensions are taken to equal AM's when loading. A lone
+            // AM or PM image is not saved, so 0 x 0 is written for it.
+            if (_amImage != null && _pmImage != null) {
                 writer.Write(_amImage.Width);
                 writer.Write(_amImage.Height);
             } else {

@@ -316,7 +316,7 @@ namespace TVClockDesigner
 				{
 					// The index is padded to two digits. For example, 7 becomes "digit07" with the
 					// chosen extension. Indices from 100 up get three digits.
-					String fullfilename = Path.ChangeExtension(filename+i.ToString("00"), extension);
+					String fullfilename = filename+i.ToString("00")+extension;
 					if (File.Exists(fullfilename))
 					{
 						// Digits are loaded at the sequence's image size.
@@ -335,8 +335,9 @@ namespace TVClockDesigner
 				{
 					MessageBox.Show((IWin32Window)null, ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
-				catch
+				catch (Exception ex)
 				{
+					MessageBox.Show((IWin32Window)null, Resources.Messages.Error+ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 
 				_imagesListView.Items[i+_numbersOffset].SubItems[1].Text = Resources.Strings.NotLoaded;

@@ -438,7 +438,7 @@ namespace TVClockDesigner
 			{
 				try
 				{
-					string fileName = System.IO.Path.ChangeExtension(name + i.ToString("00"), extension);
+					string fileName = name + i.ToString("00") + extension;
 					if (System.IO.File.Exists(fileName))
 					{
 						_projectComponent.ImagesSequence.setImage(i, ImageUtils.loadImage(fileName, _projectComponent.ImagesSequence.ImageWidth, _projectComponent.ImagesSequence.ImageHeight));

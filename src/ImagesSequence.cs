@@ -141,7 +141,7 @@ namespace TVClockDesigner
       {
         ++(_cLoadedImages);
       }
-      else
+      else if (_images[position] != image)
       {
         try
         {

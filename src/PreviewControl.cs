@@ -56,8 +56,12 @@ namespace TVClockDesigner
             _project.SizeChanged -= _project_SizeChanged;
           _project = value;
 
-          // Both bitmaps are cleared so UpdateProject builds them at the new project's size. With
+          // Both bitmaps are released so UpdateProject builds them at the new project's size. With
           // a null project they stay null, and OnPaint draws nothing.
+          if (_drawingBitmap != null)
+            _drawingBitmap.Dispose();
+          if (_backgroundBitmap != null)
+            _backgroundBitmap.Dispose();
           _drawingBitmap = null;
           _backgroundBitmap = null;
 
@@ -303,6 +307,8 @@ namespace TVClockDesigner
     #region Funzioni di utilità per la gestione del mouse
     private void PreviewControl_MouseDown(object sender, MouseEventArgs e)
     {
+      if (_project == null)
+        return;
       // The selected component is tried first, so it stays grabbed where others overlap it. The
       // rest are tried from the highest index down, and the highest index is painted last and sits
       // on top.

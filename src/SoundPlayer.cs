@@ -97,7 +97,7 @@ namespace TVClockDesigner
 		{
 			get
 			{
-				return (_soundBuffer.Status & SecondaryBufferStatus.Playing) != 0;
+				return _soundBuffer != null && (_soundBuffer.Status & SecondaryBufferStatus.Playing) != 0;
 			}
 		}
 

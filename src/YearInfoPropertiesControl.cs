@@ -152,7 +152,7 @@ namespace TVClockDesigner
 	            {
                     // The index is padded to two digits, so 7 becomes "07". Indices of 100 or more
                     // give three digits.
-                    string file = Path.ChangeExtension(fileName + i.ToString("00"), extension);
+                    string file = fileName + i.ToString("00") + extension;
                     if (File.Exists(file))
                     {
                         _yearInfo.ImagesSequence.setImage(i, ImageUtils.loadImage(file, _yearInfo.ImagesSequence.ImageWidth, _yearInfo.ImagesSequence.ImageHeight));

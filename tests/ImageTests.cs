@@ -24,6 +24,23 @@ namespace TVClockDesigner.Tests
 		}
 
 		[Fact]
+		public void ImageSetAgainInItsPlaceStaysUsable()
+		{
+			Project project = TestApp.NewProject();
+			DayInfo day = (DayInfo)project[1];
+			DigitalClock clock = (DigitalClock)project[5];
+			day.ImagesSequence.setImage(2, TestApp.Solid(4, 6, Color.Red));
+			clock.SeparatorImage = TestApp.Solid(2, 6, Color.Blue);
+
+			Assert.True(day.ImagesSequence.setImage(2, day.ImagesSequence.getImage(2)));
+			clock.SeparatorImage = clock.SeparatorImage;
+
+			Assert.Equal(1, day.ImagesSequence.LoadedImagesCount);
+			Assert.Equal(Color.Red.ToArgb(), day.ImagesSequence.getImage(2).GetPixel(0, 0).ToArgb());
+			Assert.Equal(Color.Blue.ToArgb(), clock.SeparatorImage.GetPixel(1, 5).ToArgb());
+		}
+
+		[Fact]
 		public void RunsAreEncodedShortAndDamagedDataIsRefused()
 		{
 			byte[] pixels = new byte[4 * 300];

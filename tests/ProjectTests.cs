@@ -44,6 +44,27 @@ namespace TVClockDesigner.Tests
 		}
 
 		[Fact]
+		public void DigitalClockWithOnlyTheAMImageSavesAndOpens()
+		{
+			Project project = TestApp.NewProject();
+			DigitalClock clock = (DigitalClock)project[5];
+			for (int i = 0; i < 10; i++)
+				clock.ImagesSequence.setImage(i, TestApp.Solid(4, 6, System.Drawing.Color.Red));
+			clock.SeparatorImage = TestApp.Solid(2, 6, System.Drawing.Color.Blue);
+			clock.AMImage = TestApp.Solid(5, 3, System.Drawing.Color.Green);
+			string file = TestApp.TempFile(".TorreTecProj");
+			project.save(file);
+
+			Project reopened = TestApp.NewProject();
+			reopened.load(file);
+
+			DigitalClock reopenedClock = (DigitalClock)reopened[5];
+			Assert.Equal(ProjectComponentState.Initialized, reopenedClock.State);
+			Assert.Equal(10, reopenedClock.ImagesSequence.LoadedImagesCount);
+			Assert.Equal(new System.Drawing.Size(2, 6), reopenedClock.SeparatorImage.Size);
+		}
+
+		[Fact]
 		public void NewGivesAnEmptyUnmodifiedProjectOfTheGivenSize()
 		{
 			Project project = TestApp.NewProject();

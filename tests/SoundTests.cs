@@ -136,6 +136,7 @@ namespace TVClockDesigner.Tests
 			project.SoundDevice = null;
 			SoundComponent sound = (SoundComponent)project[9];
 			sound.setPlayer(1, new SoundPlayer(null, waveFile(0.2), 10));
+			Assert.False(sound.getPlayer(1).IsPlaying);
 
 			project.SoundDevice = new Device(new DevicesCollection()[0].DriverGuid);
 			project.UpdateSounds();

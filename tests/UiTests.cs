@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -44,6 +45,45 @@ namespace TVClockDesigner.Tests
 		private static void click(Form form, string buttonName)
 		{
 			((Button)form.Controls.Find(buttonName, true)[0]).PerformClick();
+		}
+
+		/// <summary>
+		/// Uses the panel's Load all item, picking the given first file in the open dialog; returns
+		/// the message boxes that it showed. The dialog starts in the folder above the file's, as
+		/// Mono's dialog can hang when it is closed while it still draws a folder's image icons.
+		/// </summary>
+		private static List<Form> loadAll(Control panel, string firstFile)
+		{
+			MainForm.Project.FileDialogDirectory = Path.GetDirectoryName(Path.GetDirectoryName(firstFile));
+			List<Form> messageBoxes = new List<Form>();
+			bool picked = false;
+			EventHandler idle = delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+				{
+					if (form.Text == Resources.Captions.Error)
+					{
+						messageBoxes.Add(form);
+						form.Close();
+					}
+					else if (form.Text == "Open" && form.Visible && !picked)
+					{
+						picked = true;
+						form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = firstFile;
+						form.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+					}
+				}
+			};
+			Application.Idle += idle;
+			try
+			{
+				TestApp.Field<ToolStripMenuItem>(panel, "_loadAllMenuItem").PerformClick();
+			}
+			finally
+			{
+				Application.Idle -= idle;
+			}
+			return messageBoxes;
 		}
 
 		[Fact]
@@ -114,6 +154,46 @@ namespace TVClockDesigner.Tests
 						Assert.Equal(0, format.SelectedIndex);
 					}
 				}
+			}
+		}
+
+		[Fact]
+		public void LoadAllTakesTheNumberedFilesOfTheFirstAndReportsADamagedOne()
+		{
+			Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
+			Project project = TestApp.NewProject();
+			string folder = Directory.CreateDirectory(Path.Combine(TestApp.TempFile(""), "images")).FullName;
+			string prefix = Path.Combine(folder, "digits.v2-");
+			for (int i = 0; i < 10; i++)
+				File.Copy(TestApp.ImageFile(4, 6, i), prefix + i.ToString("00") + ".png");
+			File.WriteAllText(prefix + "05.png", "not an image");
+
+			foreach (int component in new[] { 1, 5 })
+			{
+				using (Control panel = project[component].createPropertiesControl())
+				{
+					List<Form> messageBoxes = loadAll(panel, prefix + "00.png");
+
+					Assert.Equal(9, ((FixedComponent)project[component]).ImagesSequence.LoadedImagesCount);
+					Assert.Single(messageBoxes);
+				}
+			}
+		}
+
+		[Fact]
+		public void PreviewClickSelectsTheComponentUnderItAndNeedsNoProject()
+		{
+			Project project = TestApp.NewProject();
+			project[0].IsActive = true;
+			((Background)project[0]).ImagesSequence.setImage(0, TestApp.Solid(20, 10, System.Drawing.Color.Red));
+			MethodInfo onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+			using (PreviewControl preview = new PreviewControl())
+			{
+				onMouseDown.Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+				preview.Project = project;
+				onMouseDown.Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+
+				Assert.Equal(0, project.SelectedComponent);
 			}
 		}
 
