@@ -151,8 +151,9 @@ namespace TVClockDesigner
 			}
 			catch
 			{
-				// The current series is kept. Only the partly built list is dropped before
+				// The current series is kept. Only the partly built list is released before
 				// rethrowing.
+				foreach (Bitmap bitmap in newBitmaps) if (_bitmaps == null || Array.IndexOf(_bitmaps, bitmap) < 0) bitmap.Dispose();
 				newBitmaps.Clear();
 				throw;
 			}
@@ -175,6 +176,7 @@ namespace TVClockDesigner
 			}
 			catch
 			{
+				foreach (Bitmap bitmap in newBitmaps) if (_bitmaps == null || Array.IndexOf(_bitmaps, bitmap) < 0) bitmap.Dispose();
 				newBitmaps.Clear();
 				throw;
 			}
@@ -372,6 +374,7 @@ namespace TVClockDesigner
 			}
 			catch
 			{
+				foreach (Bitmap bitmap in newBitmaps) bitmap.Dispose();
 				newBitmaps.Clear();
 				// A failed load discards the existing images too, leaving the state
 				// NotInitialized.

@@ -67,6 +67,7 @@ namespace TVClockDesigner
 						break;
 				}
 				_componentsListView.Items.Add( item );
+				projectComponent.StateChanged -= component_StateChanged;
 				projectComponent.StateChanged += component_StateChanged;
 			}
 			if( MainForm.Project.SelectedComponent == -1 )

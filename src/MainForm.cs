@@ -194,6 +194,10 @@ namespace TVClockDesigner
         _soundDeviceToolStripComboBox.Items.Clear();
         _soundDeviceToolStripComboBox.Items.Add(Resources.Strings.NoSound);
         DirectSoundDevice = DirectSoundNameTypeConverter._NoSoundGuid;
+        if (_soundDevice != null)
+          _soundDevice.Dispose();
+        _soundDevice = null;
+        _project.SoundDevice = _soundDevice;
       }
     }
 

@@ -33,6 +33,9 @@ namespace TVClockDesigner
         public void UpdateProjectComponents()
         {
             Controls.Clear();
+            if (_propertiesControls != null)
+                foreach (Control control in _propertiesControls)
+                    control.Dispose();
             _propertiesControls = null;
             _shownControl = null;
 

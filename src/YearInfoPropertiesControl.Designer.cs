@@ -15,6 +15,8 @@ namespace TVClockDesigner
         {
             if (disposing && (components != null))
             {
+                _yearInfo.PositionChanged -= _projectComponent_PositionChanged;
+                _yearInfo.SizeChanged -= _projectComponent_SizeChanged;
                 components.Dispose();
             }
             base.Dispose(disposing);
