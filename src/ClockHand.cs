@@ -101,7 +101,7 @@ namespace TVClockDesigner
 			{
 				// With 12-hour format, 48 images and nImage 5: 43,200,000 ms * 5 / 48 = 4,500,000
 				// ms, shown as 1:15:00.000.
-				double msPerDay = ((int)_format == (int)ClockHandFormat.e12Hour ? 12 : 24) * 60 * 60 * 1000.0 * nImage / _bitmaps.Length;
+				double msPerDay = (_format == ClockHandFormat.e12Hour ? 12 : 24) * 60 * 60 * 1000.0 * nImage / _bitmaps.Length;
 				int hour = (int)(msPerDay / (60 * 60 * 1000.0));
 				double msPerHour = msPerDay - hour * 60 * 60 * 1000;
 				int minute = (int)(msPerHour / (60 * 1000.0));
@@ -289,7 +289,7 @@ namespace TVClockDesigner
 			switch (_type)
 			{
 			case ClockHandType.HoursHand:
-				int maxHour = (int)_format == (int)ClockHandFormat.e12Hour ? 12 : 24;
+				int maxHour = _format == ClockHandFormat.e12Hour ? 12 : 24;
 				// With 12-hour format, 48 images and 15:30: (3 + 0.5) / 12 * 48 = 14. Hour is at
 				// most 23, so one subtraction wraps it.
 				indexOfImage = (int)(((dateTime.Hour < maxHour ? dateTime.Hour : dateTime.Hour - maxHour) + (dateTime.Minute + (dateTime.Second + dateTime.Millisecond / 1000.0) / 60.0) / 60.0) / maxHour * _bitmaps.Length);
@@ -396,7 +396,7 @@ namespace TVClockDesigner
 				writer.Write(_bitmaps[0].Height);
 				// The format field is written only for 24-hour, so 12-hour chunks stay 16 bytes
 				// and read back through the default.
-				if ((int)_format != (int)ClockHandFormat.e12Hour) writer.Write((short)1);
+				if (_format != ClockHandFormat.e12Hour) writer.Write((short)1);
 			}
 
 			// One buffer is reused for every image, since all share image 0's size at 4 bytes per

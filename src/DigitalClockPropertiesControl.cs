@@ -300,7 +300,7 @@ namespace TVClockDesigner
 				if (filename.Length >= 2 && filename[filename.Length-1] == '0' && filename[filename.Length-2] == '0')
 					break;
 
-				MessageBox.Show((IWin32Window)null, Resources.Messages.LoadAllFileNameInvalid, Resources.Captions.Error, 
+				MessageBox.Show(null, Resources.Messages.LoadAllFileNameInvalid, Resources.Captions.Error, 
 					MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			
@@ -333,11 +333,11 @@ namespace TVClockDesigner
 				}
 				catch (ExceptionForUser ex)
 				{
-					MessageBox.Show((IWin32Window)null, ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(null, ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				catch (Exception ex)
 				{
-					MessageBox.Show((IWin32Window)null, Resources.Messages.Error+ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(null, Resources.Messages.Error+ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 
 				_imagesListView.Items[i+_numbersOffset].SubItems[1].Text = Resources.Strings.NotLoaded;
@@ -385,7 +385,7 @@ namespace TVClockDesigner
 			}
 			catch
 			{
-				MessageBox.Show((IWin32Window)null, String.Format(Resources.Messages.ImageNSavingFailed, i), 
+				MessageBox.Show(null, String.Format(Resources.Messages.ImageNSavingFailed, i), 
 					Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
@@ -423,7 +423,7 @@ namespace TVClockDesigner
 			}
 			catch
 			{
-				MessageBox.Show((IWin32Window)null, Resources.Messages.ImageSavingFailed, 
+				MessageBox.Show(null, Resources.Messages.ImageSavingFailed, 
 					Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
@@ -521,11 +521,11 @@ namespace TVClockDesigner
 			}
 			catch (ExceptionForUser ex)
 			{
-				MessageBox.Show((IWin32Window)null, ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(null, ex.Message, Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			catch (Exception ex)
 			{
-				MessageBox.Show((IWin32Window)null, 
+				MessageBox.Show(null, 
 					Resources.Messages.ImagesLoadingFailed+Resources.Messages.Error+ex.Message, 
 					Resources.Captions.Error, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}

@@ -31,7 +31,7 @@ namespace TVClockDesigner
 
 				_formatCheckBox.Checked = _clockHand.Format == ClockHandFormat.e24Hour;
 
-				for (int i = 0; i < (int)clockHand.ImagesCount; i++)
+				for (int i = 0; i < clockHand.ImagesCount; i++)
 				{
 					ListViewItem item = new ListViewItem(i.ToString());
 					item.SubItems.Add(_clockHand.getImageDescription(i));
@@ -111,7 +111,7 @@ namespace TVClockDesigner
 			{
 				_clockHand.setImagesFromFirst(dialog.FileName, posDialog.PositionsCount);
 				_imagesListView.Items.Clear();
-				for (int i = 0; i < (int)_clockHand.ImagesCount; i++)
+				for (int i = 0; i < _clockHand.ImagesCount; i++)
 				{
 					ListViewItem item = new ListViewItem(i.ToString());
 					item.SubItems.Add(_clockHand.getImageDescription(i));
@@ -143,7 +143,7 @@ namespace TVClockDesigner
 			{
 				_clockHand.loadAllImages(names);
 				_imagesListView.Items.Clear();
-				for (int i = 0; i < (int)_clockHand.ImagesCount; i++)
+				for (int i = 0; i < _clockHand.ImagesCount; i++)
 				{
 					ListViewItem item = new ListViewItem(i.ToString());
 					item.SubItems.Add(_clockHand.getImageDescription(i));
@@ -201,7 +201,7 @@ namespace TVClockDesigner
 			int i = 0;
 			try
 			{
-				int count = (int)_clockHand.ImagesCount;
+				int count = _clockHand.ImagesCount;
 				String iMask = "";
 				if (count < 100)
 					iMask = "00";
@@ -265,7 +265,7 @@ namespace TVClockDesigner
 
 			_clockHand.Format = _formatCheckBox.Checked ? ClockHandFormat.e24Hour : ClockHandFormat.e12Hour;
 			_imagesListView.Items.Clear();
-			for (int i = 0; i < (int)_clockHand.ImagesCount; i++)
+			for (int i = 0; i < _clockHand.ImagesCount; i++)
 			{
 				ListViewItem item = new ListViewItem(i.ToString());
 				item.SubItems.Add(_clockHand.getImageDescription(i));

@@ -49,7 +49,7 @@ namespace TVClockDesigner
         return;
 
       //esegue il disegno di immagine
-      graphics.DrawImage((Image)ImagesSequence.getImage(dateTime.Month - 1), Left, Top, ImagesSequence.ImageWidth, ImagesSequence.ImageHeight);
+      graphics.DrawImage(ImagesSequence.getImage(dateTime.Month - 1), Left, Top, ImagesSequence.ImageWidth, ImagesSequence.ImageHeight);
     }
   }
 }

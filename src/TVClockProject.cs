@@ -238,7 +238,7 @@ namespace TVClockDesigner
             UInt32 id = _id;
             sbyte* pId = (sbyte*)&id;
             // Zero bytes show as spaces, so "img" prints as "img ".
-            return new string(pId, 0, 4).Replace('\0', (char)' ');
+            return new string(pId, 0, 4).Replace('\0', ' ');
         }
 
         public static explicit operator string(Fourcc fourcc)

@@ -67,7 +67,7 @@ namespace BeltaDex
 				const ushort IDI_APPLICATION = 32512;
 				// Passes mode 3 instead of 2 when the user license is requested, along with the
 				// current UI culture's LCID.
-				iShowAboutDlgDispatch.ShowAboutDlg2(((IntPtr)GetTopLevelWindow(owner)).ToInt64(), dllInstance.ToInt64(), IDI_APPLICATION, showUserLicense ? 3 : 2, System.Threading.Thread.CurrentThread.CurrentUICulture.LCID);
+				iShowAboutDlgDispatch.ShowAboutDlg2(GetTopLevelWindow(owner).ToInt64(), dllInstance.ToInt64(), IDI_APPLICATION, showUserLicense ? 3 : 2, System.Threading.Thread.CurrentThread.CurrentUICulture.LCID);
 			}
 			catch
 			{
