@@ -285,15 +285,13 @@ namespace TVClockDesigner
 		{
 			if (_bitmaps == null) return;
 			Bitmap selectedImage = null;
-			int indexOfImage = 0;
 			switch (_type)
 			{
 			case ClockHandType.HoursHand:
 				int maxHour = _format == ClockHandFormat.e12Hour ? 12 : 24;
 				// With 12-hour format, 48 images and 15:30: (3 + 0.5) / 12 * 48 = 14. Hour is at
 				// most 23, so one subtraction wraps it.
-				indexOfImage = (int)(((dateTime.Hour < maxHour ? dateTime.Hour : dateTime.Hour - maxHour) + (dateTime.Minute + (dateTime.Second + dateTime.Millisecond / 1000.0) / 60.0) / 60.0) / maxHour * _bitmaps.Length);
-				selectedImage = _bitmaps[indexOfImage];
+				selectedImage = _bitmaps[(int)(((dateTime.Hour < maxHour ? dateTime.Hour : dateTime.Hour - maxHour) + (dateTime.Minute + (dateTime.Second + dateTime.Millisecond / 1000.0) / 60.0) / 60.0) / maxHour * _bitmaps.Length)];
 				break;
 			case ClockHandType.MinutesHand:
 				// With 60 images at minute 30, second 0: 30 / 60 * 60 = 30.

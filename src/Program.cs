@@ -56,9 +56,8 @@ namespace TVClockDesigner
         if (_settingsPath == null)
         {
           External.ISLDefaultDirectories dirManager = ((External.ISLDefaultDirectories)External.SLDefaultDirectories.Create());
-          string path = dirManager.GetSettingsDirectory();
           // The settings folder is the "IxtaNo" subfolder of the settings directory.
-          path = System.IO.Path.Combine(dirManager.GetSettingsDirectory(), "IxtaNo");
+          string path = System.IO.Path.Combine(dirManager.GetSettingsDirectory(), "IxtaNo");
 
           if (!System.IO.Directory.Exists(path))
             System.IO.Directory.CreateDirectory(path);

@@ -225,7 +225,6 @@ namespace TVClockDesigner
 				{
 					Marshal.FreeHGlobal(ptrAudioInfo);
 				}
-				int sizeFormat = Marshal.SizeOf(typeof(WaveFormat));
 				IntPtr ptrFormat = Marshal.AllocHGlobal(size);
 				try
 				{

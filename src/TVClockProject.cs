@@ -131,7 +131,7 @@ namespace TVClockDesigner
                     }
                     // Example: offset 8 and position 30 give size 22. For a LIST that size
                     // includes its 4-byte type.
-                    _size = (UInt32)(nTempOffset - _offset);
+                    _size = (UInt32)diff;
                     _flags = ChunkFlags.none;
                     // The size field sits in the 4 bytes before _offset. Seek back, patch it, then
                     // return to the end so writing continues after this chunk.
@@ -186,7 +186,6 @@ namespace TVClockDesigner
             {
                 if (disposing && _flags == ChunkFlags.none  && _reader != null)
                 {
-                    long nTempOffset = _reader.BaseStream.Position;
                     // Skip any payload the caller did not consume, so the next chunk read starts
                     // at the right place.
                     _reader.BaseStream.Position = _offset + this._size;
@@ -223,7 +222,6 @@ namespace TVClockDesigner
         /// </summary>
         public unsafe Fourcc(string name)
         {
-            _id = 0; // clear
             UInt32 id = 0;
             sbyte* pId = (sbyte*)&id;
             for (int i = 0; i < 4 && i < name.Length; ++i)
