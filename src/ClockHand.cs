@@ -339,7 +339,7 @@ namespace TVClockDesigner
 				// 4 bytes per pixel must fit in an int. The 4L keeps the product from overflowing
 				// before the check.
 				if (width <= 0 || height <= 0 || 4L * width * height > int.MaxValue) throw new Exception("Invalid image size.");
-				cbytesRead += 16;
+				cbytesRead += MinFormatSize;
 				// Files without the 2-byte field default to 12-hour. Only 0 means 12-hour; any
 				// other value means 24-hour.
 				if (cbytesRead <= chunk.Size - 2)

@@ -52,14 +52,13 @@ namespace BeltaDex
 				iBeltaDexSetString = _aboutObj as IBeltaDexSetString;
 				if (iBeltaDexSetString != null)
 				{
-					// Slots 0 to 5 follow the property order. Null or empty properties are not
-					// sent at all.
-					if (!string.IsNullOrEmpty(AboutDlgTitle)) iBeltaDexSetString.SetString(0, AboutDlgTitle);
-					if (!string.IsNullOrEmpty(ProgramName)) iBeltaDexSetString.SetString(1, ProgramName);
-					if (!string.IsNullOrEmpty(VersionNum)) iBeltaDexSetString.SetString(2, VersionNum);
-					if (!string.IsNullOrEmpty(ProgramDescr)) iBeltaDexSetString.SetString(3, ProgramDescr);
-					if (!string.IsNullOrEmpty(CopyrightStr)) iBeltaDexSetString.SetString(4, CopyrightStr);
-					if (!string.IsNullOrEmpty(CopyrightCompany)) iBeltaDexSetString.SetString(5, CopyrightCompany);
+					// Null or empty properties are not sent at all.
+					if (!string.IsNullOrEmpty(AboutDlgTitle)) iBeltaDexSetString.SetString((int)eBeltaDexInfoType.eSLAInfoAboutDlgTitle, AboutDlgTitle);
+					if (!string.IsNullOrEmpty(ProgramName)) iBeltaDexSetString.SetString((int)eBeltaDexInfoType.eSLAInfoProgramName, ProgramName);
+					if (!string.IsNullOrEmpty(VersionNum)) iBeltaDexSetString.SetString((int)eBeltaDexInfoType.eSLAInfoVersionNum, VersionNum);
+					if (!string.IsNullOrEmpty(ProgramDescr)) iBeltaDexSetString.SetString((int)eBeltaDexInfoType.eSLAInfoProgramDescr, ProgramDescr);
+					if (!string.IsNullOrEmpty(CopyrightStr)) iBeltaDexSetString.SetString((int)eBeltaDexInfoType.eSLAInfoCopyrightStr, CopyrightStr);
+					if (!string.IsNullOrEmpty(CopyrightCompany)) iBeltaDexSetString.SetString((int)eBeltaDexInfoType.eSLAInfoCopyrightCompany, CopyrightCompany);
 				}
 				dllInstance = Marshal.GetHINSTANCE(GetType().Module);
 				// 32512 is the Win32 stock application icon ID. It is passed together with this
