@@ -101,31 +101,31 @@ namespace TVClockDesigner
 			{
 				// With 12-hour format, 48 images and nImage 5: 43,200,000 ms * 5 / 48 = 4,500,000
 				// ms, shown as 1:15:00.000.
-				double msPerDay = (_format == ClockHandFormat.e12Hour ? 12 : 24) * 60 * 60 * 1000.0 * nImage / _bitmaps.Length;
-				int hour = (int)(msPerDay / (60 * 60 * 1000.0));
-				double msPerHour = msPerDay - hour * 60 * 60 * 1000;
-				int minute = (int)(msPerHour / (60 * 1000.0));
-				double msPerMinute = msPerHour - minute * 60 * 1000;
-				int second = (int)(msPerMinute / 1000);
-				int millisecond = (int)(msPerMinute - second * 1000);
+				double msIntoDay = (_format == ClockHandFormat.e12Hour ? 12 : 24) * 60 * 60 * 1000.0 * nImage / _bitmaps.Length;
+				int hour = (int)(msIntoDay / (60 * 60 * 1000.0));
+				double msIntoHour = msIntoDay - hour * 60 * 60 * 1000;
+				int minute = (int)(msIntoHour / (60 * 1000.0));
+				double msIntoMinute = msIntoHour - minute * 60 * 1000;
+				int second = (int)(msIntoMinute / 1000);
+				int millisecond = (int)(msIntoMinute - second * 1000);
 				return string.Format(Resources.Strings.HoursHandPosition, hour, minute, second, millisecond);
 			}
 
 			case ClockHandType.MinutesHand:
 			{
-				double msPerHour = 60 * 60 * 1000.0 * nImage / _bitmaps.Length;
-				int minute = (int)(msPerHour / (60 * 1000.0));
-				double msPerMinute = msPerHour - minute * 60 * 1000;
-				int second = (int)(msPerMinute / 1000);
-				int millisecond = (int)(msPerMinute - second * 1000);
+				double msIntoHour = 60 * 60 * 1000.0 * nImage / _bitmaps.Length;
+				int minute = (int)(msIntoHour / (60 * 1000.0));
+				double msIntoMinute = msIntoHour - minute * 60 * 1000;
+				int second = (int)(msIntoMinute / 1000);
+				int millisecond = (int)(msIntoMinute - second * 1000);
 				return string.Format(Resources.Strings.MinutesHandPosition, minute, second, millisecond);
 			}
 
 			case ClockHandType.SecondsHand:
 			{
-				double msPerMinute = 60 * 1000.0 * nImage / _bitmaps.Length;
-				int second = (int)(msPerMinute / 1000);
-				int millisecond = (int)(msPerMinute - second * 1000);
+				double msIntoMinute = 60 * 1000.0 * nImage / _bitmaps.Length;
+				int second = (int)(msIntoMinute / 1000);
+				int millisecond = (int)(msIntoMinute - second * 1000);
 				return string.Format(Resources.Strings.SecondsHandPosition, second, millisecond);
 			}
 

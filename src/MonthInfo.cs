@@ -38,7 +38,7 @@ namespace TVClockDesigner
     /// <summary>Nome del componente</summary>
     public override string Name { get { return Strings.MonthInfo; } }
 
-    /// <summary>Tag RIFF utilizzato nel file XER</summary>
+    /// <summary>Tag RIFF utilizzato nel file del progetto</summary>
     public override Fourcc RIFFHeader { get { return Fourcc.Month; } }
 
     /// <summary>Esegue il disegno del componente e di tutte le sue risorse</summary>

@@ -96,14 +96,14 @@ namespace TVClockDesigner
 
 		protected override int LoadFormat(BinaryReader reader, int dataSize)
 		{
-			int format = base.LoadFormat(reader, dataSize);
+			int bytesRead = base.LoadFormat(reader, dataSize);
 			// If no byte is left in the chunk, the format keeps its current value.
-			if (dataSize - format >= 1)
+			if (dataSize - bytesRead >= 1)
 			{
 				_format = (YearFormat)reader.ReadByte();
-				format++;
+				bytesRead++;
 			}
-			return format;
+			return bytesRead;
 		}
 
 		protected override void SaveFormat(BinaryWriter writer)
