@@ -99,8 +99,6 @@ namespace TVClockDesigner
 			{
 			case ClockHandType.HoursHand:
 			{
-				// With 12-hour format, 48 images and nImage 5: 43,200,000 ms * 5 / 48 = 4,500,000
-				// ms, shown as 1:15:00.000.
 				double msIntoDay = (_format == ClockHandFormat.e12Hour ? 12 : 24) * 60 * 60 * 1000.0 * nImage / _bitmaps.Length;
 				int hour = (int)(msIntoDay / (60 * 60 * 1000.0));
 				double msIntoHour = msIntoDay - hour * 60 * 60 * 1000;
@@ -139,8 +137,7 @@ namespace TVClockDesigner
 			try
 			{
 				newBitmaps.Add(ImageUtils.loadImage(fileName, 0, 0));
-				// Integer degrees: 8 positions give 45° steps, and 7 positions give 51, 102, 154
-				// and so on.
+				// The angles are whole degrees.
 				for (int i = 1; i < cPositions; ++i) newBitmaps.Add(ImageUtils.rotateImage(newBitmaps[0], i * 360 / cPositions));
 				// Compared before disposeData clears _bitmaps, because it reads the old image 0.
 				bool sizeChanged = _bitmaps == null || newBitmaps[0].Width != _bitmaps[0].Width || newBitmaps[0].Height != _bitmaps[0].Height;
@@ -289,12 +286,10 @@ namespace TVClockDesigner
 			{
 			case ClockHandType.HoursHand:
 				int maxHour = _format == ClockHandFormat.e12Hour ? 12 : 24;
-				// With 12-hour format, 48 images and 15:30: (3 + 0.5) / 12 * 48 = 14. Hour is at
-				// most 23, so one subtraction wraps it.
+				// Hour is at most 23, so one subtraction wraps it.
 				selectedImage = _bitmaps[(int)(((dateTime.Hour < maxHour ? dateTime.Hour : dateTime.Hour - maxHour) + (dateTime.Minute + (dateTime.Second + dateTime.Millisecond / 1000.0) / 60.0) / 60.0) / maxHour * _bitmaps.Length)];
 				break;
 			case ClockHandType.MinutesHand:
-				// With 60 images at minute 30, second 0: 30 / 60 * 60 = 30.
 				selectedImage = _bitmaps[(int)((dateTime.Minute + (dateTime.Second + dateTime.Millisecond / 1000.0) / 60.0) / 60.0 * _bitmaps.Length)];
 				break;
 			case ClockHandType.SecondsHand:

@@ -1,8 +1,5 @@
 namespace TVClockDesigner
 {
-	/// <summary>
-	/// Values follow declaration order from 0, so inserting a member renumbers later ones.
-	/// </summary>
 	internal enum ClockHandType
 	{
 		HoursHand,

@@ -223,9 +223,7 @@ namespace TVClockDesigner
 			try
 			{
 				int imagesCount = _clockHand.ImagesCount;
-				// Padding grows with the count so the names sort in position order. For example,
-				// 60 images with prefix "hand" and ".bmp" give hand00.bmp to hand59.bmp, and 120
-				// images give hand000.bmp to hand119.bmp.
+				// Padding grows with the count so the names sort in position order.
 				string numFormat = imagesCount < 100 ? "00" : imagesCount < 1000 ? "000" : imagesCount < 10000 ? "0000" : "00000";
 				for( imageNumber = 0; imageNumber < imagesCount; imageNumber++ )
 				{

@@ -360,7 +360,7 @@ namespace TVClockDesigner
 
             // The matrix starts as identity, so the separator is fully opaque from 250 to 750 ms
             // and always when animation is off. Alpha rises over the first 250 ms and falls over
-            // the last 250 ms. For example, 125 ms gives 0.5 and 900 ms gives 0.4.
+            // the last 250 ms.
             if (AnimateSeparators) {
                 if (dateTime.Millisecond < 250) {
                     animationMatrix.Matrix33 = (float) dateTime.Millisecond/250;
@@ -468,8 +468,7 @@ namespace TVClockDesigner
             Image img = null;
 
             // Preview indices 0, 1 and 2 are the separator, AM and PM, and digits follow from 3.
-            // For example, SelectedImage 5 previews the digit 2 image. Indices past the last digit
-            // draw nothing.
+            // Indices past the last digit draw nothing.
             if (SelectedImage == 0) {
                 // separator
                 img = _separatorImage;
@@ -680,8 +679,7 @@ namespace TVClockDesigner
 
         /// <summary>
         /// Width adds two digits per shown group, a separator between adjacent groups and the wider
-        /// of AM/PM in 12-hour mode. For example, 20 px digits and a 10 px separator with all
-        /// groups in 24-hour mode give 6*20 + 2*10 = 140.
+        /// of AM/PM in 12-hour mode.
         /// </summary>
         protected override void onSizeChanged()
         {

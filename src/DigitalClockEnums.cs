@@ -2,9 +2,6 @@ using System;
 
 namespace TVClockDesigner
 {
-	/// <summary>
-	/// eShowNone is 0, so HasFlag(eShowNone) is always true; eShowAll &amp; eShowMask gives 7.
-	/// </summary>
 	[Flags]
 	internal enum DigitalShowFormat
 	{

@@ -18,7 +18,7 @@ namespace TVClockDesigner
 		private DigitalClock _digitalClock;
 		/// <summary>
 		/// The list's first three rows are separator, AM and PM, so digit image n sits in row n +
-		/// 3. For example, row 5 is sequence image 2.
+		/// 3.
 		/// </summary>
 		private int _numbersOffset = 3;
 		#endregion

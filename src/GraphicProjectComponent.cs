@@ -29,8 +29,7 @@ namespace TVClockDesigner
     /// </summary>
     public Rectangle Rect
     {
-      // Built anew on each get, so changing the returned rectangle does not move the component;
-      // e.g. Left 10, Top 20, Width 100, Height 50 gives Right 110 and Bottom 70.
+      // Built anew on each get, so changing the returned rectangle does not move the component.
       get { return new Rectangle(Left, Top, Width, Height); }
     }
     /// <summary>

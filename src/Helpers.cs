@@ -6,9 +6,6 @@ namespace TVClockDesigner
         TwoDigits
     };
 
-	/// <summary>
-	/// NotInitialized is 0, so it is the default value of a new field.
-	/// </summary>
 	internal enum ProjectComponentState
 	{
 		NotInitialized,

@@ -124,8 +124,7 @@ namespace TVClockDesigner
         return false;
       }
       bool bSizeChanged = false;
-      // The first image fixes the size for the whole set; e.g. after a 64x32 image, a 64x33 one is
-      // rejected.
+      // The first image fixes the size for the whole set.
       if (_imageWidth == 0 || _imageHeight == 0)
       {
         _imageWidth = image.Width;
@@ -228,8 +227,7 @@ namespace TVClockDesigner
       List<Bitmap> images = new List<Bitmap>();
       try
       {
-        // Each record is a four-byte tag and a four-byte length before cSize bytes; e.g. 1000
-        // encoded bytes advance readed by 1008.
+        // Each record is a four-byte tag and a four-byte length before cSize bytes.
         for (int readed = 0; readed < dataSize; )
         {
           long startPos = reader.BaseStream.Position;
@@ -293,7 +291,7 @@ namespace TVClockDesigner
       {
         return;
       }
-      // One buffer serves every image since all share one size; e.g. 100x50 takes 20,000 bytes.
+      // One buffer serves every image since all share one size.
       byte[] encoded = new byte[4 * _images[0].Width * _images[0].Height]; // Данные в формате ARGB.
       Rectangle bitmapRect = new Rectangle(0, 0, _images[0].Width, _images[0].Height);
       for (int i = 0; i < _images.Length; ++i)

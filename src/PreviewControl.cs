@@ -124,8 +124,7 @@ namespace TVClockDesigner
           _drawingBitmap = new Bitmap(_project.Width, _project.Height);
           _backgroundBitmap = new Bitmap(_project.Width, _project.Height);
 
-          // This is ceiling division. A width of 100 with 8 px cells gives 12 full cells plus a
-          // partial one, so 13. The bitmap clips the last cell.
+          // This is ceiling division. The bitmap clips the last cell.
           int nCellRow = _project.Width / _backgroundCellSize;
           if (_project.Width > _backgroundCellSize * nCellRow)
             nCellRow++;

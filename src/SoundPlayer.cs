@@ -39,13 +39,11 @@ namespace TVClockDesigner
 				using (RiffChunkInfo chunkData = RiffChunkInfo.ReadChunk(reader, Fourcc.Data, null))
 				{
 					int dataSize = (int)chunkData.Size;
-					// Byte limit in whole sample frames, e.g. BlockAlign 4 at 44100 Hz with 2.5 s
-					// gives 4 * 110250 = 441000 bytes.
+					// Byte limit in whole sample frames.
 					int bufDataSize = _wf.BlockAlign * (int)(maxDuration * _wf.SamplesPerSecond);
 					if (dataSize > bufDataSize)
 						dataSize = bufDataSize;
 					_soundData = reader.ReadBytes(dataSize);
-					// E.g. 441000 bytes at 176400 bytes per second gives 2.5 s.
 					_duration = _soundData.Length / (double)_wf.AverageBytesPerSecond;
 				}
 				CreateSoundBufferAndWrite();

@@ -129,8 +129,7 @@ namespace TVClockDesigner
                     {
                         throw new IOException("Riff chunk too large");
                     }
-                    // Example: offset 8 and position 30 give size 22. For a LIST that size
-                    // includes its 4-byte type.
+                    // For a LIST the size includes its 4-byte type.
                     _size = (UInt32)diff;
                     _flags = ChunkFlags.none;
                     // The size field sits in the 4 bytes before _offset. Seek back, patch it, then
@@ -465,8 +464,6 @@ namespace TVClockDesigner
                             throw new Exception("Sound section repetition.");
                         }
                         players[ind] = new SoundPlayer(MainForm.Project.SoundDevice, reader, (int)chunk.Size, getMaxSoundDuration(ind));
-                        // Example: a sound chunk with a 1000-byte payload reduces dataLeft by
-                        // 1008.
                         dataLeft -= (8 + (int)chunk.Size);
                     }
                 }
@@ -510,9 +507,8 @@ namespace TVClockDesigner
             if (_players[0] != null)
             {
                 // The sound starts half its Duration early so its middle lands on the boundary.
-                // Example with Duration 2: at 12:00:04.3 the target is 12:00:05.3, truncated to
-                // 12:00:05. The target must be later than the previous tick and later than the
-                // last played target, so each second plays once.
+                // The target must be later than the previous tick and later than the last played
+                // target, so each second plays once.
                 DateTime ticksPlayed = dateTime.AddSeconds(_players[0].Duration / 2);
                 ticksPlayed = new DateTime(ticksPlayed.Year, ticksPlayed.Month, ticksPlayed.Day,
                     ticksPlayed.Hour, ticksPlayed.Minute, ticksPlayed.Second, ticksPlayed.Kind);

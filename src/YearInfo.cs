@@ -82,8 +82,7 @@ namespace TVClockDesigner
 				return;
 			int year = dateTime.Year;
 			int digits = _format == YearFormat.FourDigits ? 4 : 2;
-			// Digits are drawn right to left from the last position, e.g. 2024 as four digits puts
-			// 4 at Left+3w and 2 at Left. As two digits only 24 is drawn.
+			// Digits are drawn right to left from the last position.
 			int x = Left + ImagesSequence.ImageWidth * (digits - 1);
 			// year > 0 stops early, leaving leading positions blank for shorter years.
 			for (int i = 0; i < digits && year > 0; i++)

@@ -39,8 +39,7 @@ namespace TVClockDesigner.External
 		[DispId(8)]
 		void GetAudioChunkNumber(int index, out int chunk_count);
 		/// <summary>
-		/// The 64-bit file offset is split: offset = ((long)hi_offset &lt;&lt; 32) | low_offset; hi
-		/// 1 and low 16 give 4294967312.
+		/// The 64-bit file offset is split: offset = ((long)hi_offset &lt;&lt; 32) | low_offset.
 		/// </summary>
 		[DispId(9)]
 		void GetVideoFrameInfo(
