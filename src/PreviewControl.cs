@@ -225,7 +225,7 @@ namespace TVClockDesigner
                   if (graphicComponent.IsActive)
                   {
                     int iBorderWitdth = 3;
-                    Rectangle rect = new Rectangle(graphicComponent.Left, graphicComponent.Top, graphicComponent.Width, graphicComponent.Height);
+                    Rectangle rect = graphicComponent.Rect;
                     // The frame fills the 3 px band between the component rectangle and that
                     // rectangle shrunk by 3 on each side.
                     ControlPaint.DrawSelectionFrame(graphics, true, rect, Rectangle.Inflate(rect, -iBorderWitdth, -iBorderWitdth), Color.Black);
