@@ -141,7 +141,7 @@ namespace TVClockDesigner
 			this._componentsListView = new ListView();
 			this._componentColumn = new ColumnHeader();
 			this._stateColumn = new ColumnHeader();
-			base.SuspendLayout();
+			this.SuspendLayout();
 			// 
 			// _componentsListView
 			// 
@@ -169,11 +169,11 @@ namespace TVClockDesigner
 			// ComponentsForm
 			// 
 			resources.ApplyResources( this, "$this" );
-			base.AutoScaleMode = AutoScaleMode.Font;
-			base.Controls.Add( this._componentsListView );
-			base.HideOnClose = true;
-			base.Name = "ComponentsForm";
-			base.ResumeLayout( false );
+			this.AutoScaleMode = AutoScaleMode.Font;
+			this.Controls.Add( this._componentsListView );
+			this.HideOnClose = true;
+			this.Name = "ComponentsForm";
+			this.ResumeLayout( false );
 
 		}
 	}
